@@ -369,6 +369,11 @@ namespace com.welvivex.CtiService
 
         private void writeLog(string tag,string message)
         {
+            writeLog(_iniFile, tag, message);
+        }
+
+        private static void writeLog(IniFile _iniFile, string tag, string message)
+        {
             if (!_iniFile.OUTPUTLOG) return;
             Utility.writeLog(tag, message);
         }
@@ -476,13 +481,18 @@ namespace com.welvivex.CtiService
         }
         private CtiServiceDataSet.TelListDataTable readTelList(string customerName, string telNo)
         {
+            return readTelList(_dbAccessor, _iniFile, customerName, telNo);
+        }
+
+        internal static CtiServiceDataSet.TelListDataTable readTelList(DBAccessor _dbAccessor, IniFile _iniFile, string customerName, string telNo)
+        {
             try
             {
                 _dbAccessor.open();
             }
             catch (Exception e)
             {
-                writeLog("readTelList", e.ToString());
+                writeLog(_iniFile, "readTelList", e.ToString());
                 return null;
             }
             String sqlstr = string.Empty;
@@ -518,8 +528,8 @@ namespace com.welvivex.CtiService
             }
             catch(Exception e)
             {
-                writeLog("readTelList", e.ToString());
-                writeLog("readTelList", sqlstr);
+                writeLog(_iniFile, "readTelList", e.ToString());
+                writeLog(_iniFile, "readTelList", sqlstr);
                 return null;
             }
             finally
