@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using Xunit;
+
+namespace com.welvivex.CtiService.Tests
+{
+    /// <summary>
+    /// 起動・テスト送信・ログ・終了 (JOBS.md 1, 9, 11, 12)
+    /// </summary>
+    [Collection("cti")]
+    public class MainFormTests
+    {
+        [Fact]
+        public void StartOpensTheLineAndShowsTheExtension()
+        {
+            using (CtiScreen screen = new CtiScreen())
+            {
+                Assert.Equal("CTIメイン(UX)", screen.Form.Text);
+                Assert.Equal("114", screen.Get<Label>("lblNaisenBangou").Text);
+                Assert.True(screen.Get<TextBox>("txtCallToNumber").Enabled);
+                Assert.True(screen.Button("btnCall").Enabled);
+                Assert.Equal(0, screen.Pbx.PpErrCode);
+            }
+        }
+
+        [Fact]
+        public void TestSendSendsTelConnectWithTheTestNumber()
+        {
+            using (CtiScreen screen = new CtiScreen())
+            using (UdpPeer peer = new UdpPeer(new IniFile().CTISENDPORT))
+            {
+                screen.Get<TextBox>("txtDummyId").Text = "5678";
+                screen.Button("btnAckDummy").PerformClick();
+                Assert.Equal("TELCONNECT:5678", peer.Receive());
+                Assert.Equal("TELCONNECT:5678", screen.Get<Label>("lblResult").Text);
+            }
+        }
+
+        [Fact]
+        public void ButtonPressesAreLoggedOnlyWhenOutputLogIsTrue()
+        {
+            foreach (bool outputLog in new bool[] { true, false })
+            {
+                using (CtiScreen screen = new CtiScreen(xml => xml.Replace("<OUTPUTLOG>true<", "<OUTPUTLOG>" + outputLog + "<")))
+                {
+                    screen.Get<TextBox>("txtCallToNumber").Text = "312345678";
+                    screen.Click("btnCall", () => screen.Get<int>("_callToCallIndex") > 0);
+                    if (outputLog)
+                        Assert.Matches("^.+\tbtnCall_Click\t\r?\n", screen.Log);
+                    else
+                        Assert.False(File.Exists(Path.Combine(screen.Folder, "CtiService.log")));
+                }
+            }
+        }
+
+        [Fact]
+        public void CloseFreesTheReceivePortAndClosesTheLine()
+        {
+            int receivePort;
+            AxIP3DMCTLLib.AxAspL pbx;
+            using (CtiScreen screen = new CtiScreen())
+            {
+                receivePort = new IniFile().CTIRECEIVEPORT;
+                pbx = screen.Pbx;
+            }
+            Assert.NotEqual(0, pbx.PpErrCode);
+            new UdpClient(receivePort).Close();
+        }
+    }
+}
