@@ -322,6 +322,7 @@ namespace com.welvivex.CtiService
             {
                 btnAckInnerLine.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.INCOMING)];
                 btnAckInnerLine.Enabled = true;
+                _incomingInternalCallIndex = e.callIndex;
             }
         }
 
