@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using System.Net.Sockets;
+using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
@@ -58,15 +58,21 @@ namespace com.welvivex.CtiService.Tests
         [Fact]
         public void CloseFreesTheReceivePortAndClosesTheLine()
         {
-            int receivePort;
             AxIP3DMCTLLib.AxAspL pbx;
             using (CtiScreen screen = new CtiScreen())
             {
-                receivePort = new IniFile().CTIRECEIVEPORT;
                 pbx = screen.Pbx;
+                Assert.True(isBound(new IniFile().CTIRECEIVEPORT));
             }
+            Assert.False(isBound(new IniFile().CTIRECEIVEPORT));
             Assert.NotEqual(0, pbx.PpErrCode);
-            new UdpClient(receivePort).Close();
+        }
+
+        // Mono は UDP のソケットにも SO_REUSEADDR を付けるので、もう一度 bind できても空いたとは言えません。カーネルの表を見ます。
+        private static bool isBound(int port)
+        {
+            string local = ":" + port.ToString("X4");
+            return File.ReadAllLines("/proc/net/udp").Skip(1).Any(line => line.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)[1].EndsWith(local));
         }
     }
 }
