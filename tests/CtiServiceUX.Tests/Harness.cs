@@ -27,8 +27,7 @@ namespace com.welvivex.CtiService.Tests
 
         public SqlServerStandIn()
         {
-            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CtiService.xml");
-            Directory.SetCurrentDirectory(Path.GetDirectoryName(shipped));
+            Directory.SetCurrentDirectory(Path.GetDirectoryName(CtiScreen.Shipped));
             IniFile iniFile = new IniFile();
             int port = int.Parse(iniFile.DBSERVER.Split(',')[1]);
             string dll = typeof(SqlServerStandIn).Assembly.GetCustomAttributes<AssemblyMetadataAttribute>().First(a => a.Key == "SqlServerStandIn").Value;
@@ -54,16 +53,20 @@ namespace com.welvivex.CtiService.Tests
     /// </summary>
     public sealed class CtiScreen : IDisposable
     {
+        /// <summary>
+        /// 本体のプロジェクトから出力フォルダーへコピーされた、出荷する CtiService.xml です。
+        /// </summary>
+        public static readonly string Shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CtiService.xml");
+
         public readonly frmCtiMain Form;
         public readonly string Folder;
 
         /// <param name="edit">作業フォルダーにコピーする CtiService.xml の書き換え(なしは出荷のまま)</param>
         public CtiScreen(Func<string, string> edit = null)
         {
-            string shipped = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CtiService.xml");
             Folder = Path.Combine(Path.GetTempPath(), "ctitest-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Folder);
-            string xml = File.ReadAllText(shipped);
+            string xml = File.ReadAllText(Shipped);
             File.WriteAllText(Path.Combine(Folder, "CtiService.xml"), edit == null ? xml : edit(xml));
             Directory.SetCurrentDirectory(Folder);
             Form = new frmCtiMain();
