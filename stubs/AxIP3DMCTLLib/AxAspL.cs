@@ -52,7 +52,8 @@ namespace AxIP3DMCTLLib
             public CallState State;
         }
 
-        private const int TRUNKS = 5;
+        // 外線のキーは keyInfo 1-32 (frmCtiMain.keyInfo2EventType) です。画面のボタンは 1-5 だけです。
+        private const int TRUNKS = 32;
         private const string LINE_NAME = "EXTENSION 114 Keyset";
         private static bool _readingConsole = false;
 
@@ -174,7 +175,7 @@ namespace AxIP3DMCTLLib
 
         /// <summary>
         /// PBX の向こう側から来る 1 行のコマンドです。
-        /// "Offering keyInfo callerID"(keyInfo 0: 内線から、1-5: そのトランクの外線), "Disconnected callIndex",
+        /// "Offering keyInfo callerID"(keyInfo 0: 内線から、1-32: そのトランクの外線), "Disconnected callIndex",
         /// "Unknown callIndex", "SpecialInfo callIndex"。それぞれ、そのイベントを上げます。
         /// </summary>
         public void Command(string line)

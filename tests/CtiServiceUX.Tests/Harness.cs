@@ -69,6 +69,8 @@ namespace com.welvivex.CtiService.Tests
             string xml = File.ReadAllText(Shipped);
             File.WriteAllText(Path.Combine(Folder, "CtiService.xml"), edit == null ? xml : edit(xml));
             Directory.SetCurrentDirectory(Folder);
+            // Windows のデバッガーの下と同じく、UI スレッド以外からのコントロールの操作を例外にします。
+            Control.CheckForIllegalCrossThreadCalls = true;
             Form = new frmCtiMain();
             Form.Show();
             Pump(() => Get<Label>("lblNaisenBangou").Text != string.Empty);

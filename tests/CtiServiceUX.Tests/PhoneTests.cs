@@ -102,6 +102,22 @@ namespace com.welvivex.CtiService.Tests
         }
 
         [Fact]
+        public void DialOutOnATrunkBeyondTheButtonsConnectsAndHangsUp()
+        {
+            using (CtiScreen screen = new CtiScreen())
+            {
+                foreach (Button button in screen.Get<Button[]>("_btnPhone"))
+                    screen.FromPbx("Offering " + button.Name.Substring(6) + " 0399998888", () => button.Enabled);
+                screen.Get<TextBox>("txtCallToNumber").Text = "312345678";
+                screen.Click("btnCall", () => CtiScreen.Is(screen.Button("btnCall"), Color.Blue));
+                Assert.Equal(6, screen.Pbx.get_PpTrunk(screen.Get<int>("_callToCallIndex")));
+                Assert.True(CtiScreen.Pump(() => CtiScreen.Is(screen.Button("btnCall"), Color.Green) && screen.Button("btnDisconnection").Enabled));
+                screen.Click("btnDisconnection", () => !screen.Button("btnDisconnection").Enabled);
+                Assert.Equal(-1, screen.Get<int>("_callToCallIndex"));
+            }
+        }
+
+        [Fact]
         public void DialOutWithoutANumberOnlyWarns()
         {
             using (CtiScreen screen = new CtiScreen())

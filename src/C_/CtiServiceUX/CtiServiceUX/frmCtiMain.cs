@@ -239,7 +239,8 @@ namespace com.welvivex.CtiService
 
                 if(_callToCallIndex == e.callIndex)
                 {
-                    _btnPhone[axAspL1.get_PpTrunk(e.callIndex) - 1].Enabled = true;
+                    int trunk = axAspL1.get_PpTrunk(e.callIndex);
+                    if (trunk > 0 && trunk <= _btnPhone.Length) _btnPhone[trunk - 1].Enabled = true;
                     setIncomingTelephoneState(axAspL1.get_PpTrunk(e.callIndex), ENUM_TELEPHONE_STATE.ACK);
                     btnCall.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.ACK)];
                 }
@@ -343,7 +344,8 @@ namespace com.welvivex.CtiService
             {
                 setIncomingTelephoneState(trunk, ENUM_TELEPHONE_STATE.NORMAL);
                 btnCall.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
-                _btnPhone[trunk - 1].Enabled = false;
+                if (trunk > 0 && trunk <= _btnPhone.Length)
+                    _btnPhone[trunk - 1].Enabled = false;
                 _callToCallIndex = -1;
                 setControlLineDisconnected();
             }
@@ -607,7 +609,7 @@ namespace com.welvivex.CtiService
 
                 Byte[] rcvBytes = udpClient.Receive(ref remoteEP);
                 retMsg = enc.GetString(rcvBytes);
-                lblResult.Text = retMsg;
+                Invoke((MethodInvoker)delegate { lblResult.Text = retMsg; });
             }
             catch (System.Exception e)
             {
@@ -631,13 +633,16 @@ namespace com.welvivex.CtiService
                 {
                     case "CALL":
                         if (_msgrev.Length == 1) continue;
-                            txtCallToNumber.Text = _msgrev[1];
-                        CtiServiceDataSet.TelListDataTable _retDt = readTelList(string.Empty, _msgrev[1]);
-                        if (_retDt != null && _retDt.Count > 0)
+                        Invoke((MethodInvoker)delegate
                         {
-                            lblCallToName.Text = _retDt[0].CUSTOMER_NAME;
-                            call();
-                        }
+                            txtCallToNumber.Text = _msgrev[1];
+                            CtiServiceDataSet.TelListDataTable _retDt = readTelList(string.Empty, _msgrev[1]);
+                            if (_retDt != null && _retDt.Count > 0)
+                            {
+                                lblCallToName.Text = _retDt[0].CUSTOMER_NAME;
+                                call();
+                            }
+                        });
                         break;
                     default:
                         break;
