@@ -106,13 +106,18 @@ namespace com.welvivex.CtiService.Tests
         {
             using (CtiScreen screen = new CtiScreen())
             {
-                foreach (Button button in screen.Get<Button[]>("_btnPhone"))
-                    screen.FromPbx("Offering " + button.Name.Substring(6) + " 0399998888", () => button.Enabled);
+                for (int trunk = 1; trunk <= 5; trunk++)
+                {
+                    Button button = screen.Button("btnAck0" + trunk);
+                    screen.FromPbx("Offering " + trunk + " 0399998888", () => button.Enabled);
+                }
+                Button call = screen.Button("btnCall");
+                Button disconnection = screen.Button("btnDisconnection");
                 screen.Get<TextBox>("txtCallToNumber").Text = "312345678";
-                screen.Click("btnCall", () => CtiScreen.Is(screen.Button("btnCall"), Color.Blue));
+                screen.Click("btnCall", () => CtiScreen.Is(call, Color.Blue));
                 Assert.Equal(6, screen.Pbx.get_PpTrunk(screen.Get<int>("_callToCallIndex")));
-                Assert.True(CtiScreen.Pump(() => CtiScreen.Is(screen.Button("btnCall"), Color.Green) && screen.Button("btnDisconnection").Enabled));
-                screen.Click("btnDisconnection", () => !screen.Button("btnDisconnection").Enabled);
+                Assert.True(CtiScreen.Pump(() => CtiScreen.Is(call, Color.Green) && disconnection.Enabled));
+                screen.Click("btnDisconnection", () => !disconnection.Enabled);
                 Assert.Equal(-1, screen.Get<int>("_callToCallIndex"));
             }
         }
