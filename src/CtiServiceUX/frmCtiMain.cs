@@ -51,7 +51,7 @@ namespace com.welvivex.CtiService
         #endregion
 
         #region 電話状態用の画像リスト
-        private Image[] _imageLIstTelephoneState;
+        private Image[] _imageListTelephoneState;
         #endregion
 
         #region コントロール用コントロール配列
@@ -181,12 +181,12 @@ namespace com.welvivex.CtiService
 
         private void createTelephoneImageList()
         {
-            _imageLIstTelephoneState = new Image[5];
-            _imageLIstTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE] = Properties.Resources.telephone_gray;
-            _imageLIstTelephoneState[(int)ENUM_TELEPHONE_STATE.NORMAL] = Properties.Resources.telephone_black;
-            _imageLIstTelephoneState[(int)ENUM_TELEPHONE_STATE.INCOMING] =  Properties.Resources.telephone_red;
-            _imageLIstTelephoneState[(int)ENUM_TELEPHONE_STATE.ACK] =  Properties.Resources.telephone_green;
-            _imageLIstTelephoneState[(int)ENUM_TELEPHONE_STATE.DIALING] =  Properties.Resources.telephone_blue;
+            _imageListTelephoneState = new Image[5];
+            _imageListTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE] = Properties.Resources.telephone_gray;
+            _imageListTelephoneState[(int)ENUM_TELEPHONE_STATE.NORMAL] = Properties.Resources.telephone_black;
+            _imageListTelephoneState[(int)ENUM_TELEPHONE_STATE.INCOMING] =  Properties.Resources.telephone_red;
+            _imageListTelephoneState[(int)ENUM_TELEPHONE_STATE.ACK] =  Properties.Resources.telephone_green;
+            _imageListTelephoneState[(int)ENUM_TELEPHONE_STATE.DIALING] =  Properties.Resources.telephone_blue;
         }
 
         private void clear()
@@ -194,16 +194,16 @@ namespace com.welvivex.CtiService
             lblNaisenBangou.Text = string.Empty;
             lblCallerID.Text = string.Empty;
             lblCallerName.Text = string.Empty;
-            btnAck01.Image = _imageLIstTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
-            btnAck02.Image = _imageLIstTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
-            btnAck03.Image = _imageLIstTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
-            btnAck04.Image = _imageLIstTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
-            btnAck05.Image = _imageLIstTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
-            btnAckInnerLine.Image = _imageLIstTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
+            btnAck01.Image = _imageListTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
+            btnAck02.Image = _imageListTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
+            btnAck03.Image = _imageListTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
+            btnAck04.Image = _imageListTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
+            btnAck05.Image = _imageListTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
+            btnAckInnerLine.Image = _imageListTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
 
             lblCallToName.Text = string.Empty;
             txtCallToNumber.Text = string.Empty;
-            btnCall.Image = _imageLIstTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
+            btnCall.Image = _imageListTelephoneState[(int)ENUM_TELEPHONE_STATE.NONE];
             
         }
 
@@ -242,7 +242,7 @@ namespace com.welvivex.CtiService
                     int trunk = axAspL1.get_PpTrunk(e.callIndex);
                     if (trunk > 0 && trunk <= _btnPhone.Length) _btnPhone[trunk - 1].Enabled = true;
                     setIncomingTelephoneState(axAspL1.get_PpTrunk(e.callIndex), ENUM_TELEPHONE_STATE.ACK);
-                    btnCall.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.ACK)];
+                    btnCall.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.ACK)];
                 }
                 else
                 {
@@ -253,7 +253,7 @@ namespace com.welvivex.CtiService
             }
             else if(keyInfo2EventType(e.keyInfo).Equals(ENUM_KEYEVENT_TYPE.INTERNAL))
             {
-                btnAckInnerLine.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.ACK)];
+                btnAckInnerLine.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.ACK)];
                 _internalConnected = false;
             }
             btnHoldAck.Enabled = true;
@@ -296,14 +296,14 @@ namespace com.welvivex.CtiService
             txtCallToNumber.Enabled = true;
             btnCall.Enabled = true;
 
-            btnAck01.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
-            btnAck02.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
-            btnAck03.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
-            btnAck04.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
-            btnAck05.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
-            btnAckInnerLine.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
+            btnAck01.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
+            btnAck02.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
+            btnAck03.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
+            btnAck04.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
+            btnAck05.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
+            btnAckInnerLine.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
 
-            btnCall.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
+            btnCall.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
         }
 
         private void axAspLine_EvLcsOffering(object sender, AxIP3DMCTLLib._DAspLEvents_EvLcsOfferingEvent e)
@@ -321,7 +321,7 @@ namespace com.welvivex.CtiService
             if (!keyInfo2EventType(e.keyInfo).Equals(ENUM_KEYEVENT_TYPE.INTERNAL)) return;
             else
             {
-                btnAckInnerLine.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.INCOMING)];
+                btnAckInnerLine.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.INCOMING)];
                 btnAckInnerLine.Enabled = true;
                 _incomingInternalCallIndex = e.callIndex;
             }
@@ -343,7 +343,7 @@ namespace com.welvivex.CtiService
             if (_callToCallIndex == e.callIndex)
             {
                 setIncomingTelephoneState(trunk, ENUM_TELEPHONE_STATE.NORMAL);
-                btnCall.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
+                btnCall.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
                 if (trunk > 0 && trunk <= _btnPhone.Length)
                     _btnPhone[trunk - 1].Enabled = false;
                 _callToCallIndex = -1;
@@ -352,7 +352,7 @@ namespace com.welvivex.CtiService
             if (!keyInfo2EventType(e.keyInfo).Equals(ENUM_KEYEVENT_TYPE.INTERNAL)) return;
             else
             {
-                btnAckInnerLine.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
+                btnAckInnerLine.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.NORMAL)];
                 btnAckInnerLine.Enabled = false;
                 setControlLineDisconnected();
             }
@@ -367,7 +367,7 @@ namespace com.welvivex.CtiService
         private void setIncomingTelephoneState(int trunk, ENUM_TELEPHONE_STATE state)
         {
             if (trunk <= 0 || trunk > _btnPhone.Length) return;
-            _btnPhone[trunk - 1].Image = _imageLIstTelephoneState[(int)state];
+            _btnPhone[trunk - 1].Image = _imageListTelephoneState[(int)state];
         }
 
         private void writeLog(string tag,string message)
@@ -448,7 +448,7 @@ namespace com.welvivex.CtiService
         {
             int _retCode = axAspL1.MtDial("0" + txtCallToNumber.Text, ref _callToCallIndex);
 
-            btnCall.Image = _imageLIstTelephoneState[((int)ENUM_TELEPHONE_STATE.DIALING)];
+            btnCall.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.DIALING)];
         }
 
         private void btnAckInnerLine_Click(object sender, EventArgs e)
