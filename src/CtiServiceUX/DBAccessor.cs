@@ -35,9 +35,7 @@ namespace com.welvivex.CtiService
             builder.WorkstationID = "localhost";
             builder.PacketSize = 4096;
 
-            string s = builder.ConnectionString;
-
-            return s;
+            return builder.ConnectionString;
         }
 
         public void open()

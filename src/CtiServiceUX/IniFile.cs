@@ -124,11 +124,11 @@ namespace com.welvivex.CtiService
                                 break;
 
                             case "CTISENDPORT":
-                                _ctiSendPort = Utility.toInt(reader.ReadString().ToString());
+                                _ctiSendPort = Utility.toInt(reader.ReadString());
                                 break;
 
                             case "CTIRECEIVEPORT":
-                                _ctiReceivePort = Utility.toInt(reader.ReadString().ToString());
+                                _ctiReceivePort = Utility.toInt(reader.ReadString());
                                 break;
 
                             case "OUTPUTLOG":

@@ -446,7 +446,7 @@ namespace com.welvivex.CtiService
 
         private void call()
         {
-            int _retCode = axAspL1.MtDial("0" + txtCallToNumber.Text, ref _callToCallIndex);
+            axAspL1.MtDial("0" + txtCallToNumber.Text, ref _callToCallIndex);
 
             btnCall.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.DIALING)];
         }
@@ -479,7 +479,7 @@ namespace com.welvivex.CtiService
                 }
             }
             if (index == -1) return;
-            int ret = axAspL1.MtAnswer(_incomingCallIndex[index], null);
+            axAspL1.MtAnswer(_incomingCallIndex[index], null);
             
         }
         private CtiServiceDataSet.TelListDataTable readTelList(string customerName, string telNo)
