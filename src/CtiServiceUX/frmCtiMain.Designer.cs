@@ -103,7 +103,7 @@ namespace com.welvivex.CtiService
             this.lblDummyId.AutoSize = true;
             this.lblDummyId.Location = new System.Drawing.Point(175, 20);
             this.lblDummyId.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.lblDummyId.Name = "label2";
+            this.lblDummyId.Name = "lblDummyId";
             this.lblDummyId.Size = new System.Drawing.Size(100, 16);
             this.lblDummyId.Text = "テスト番号";
             this.lblDummyId.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
