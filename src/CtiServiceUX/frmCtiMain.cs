@@ -241,7 +241,7 @@ namespace com.welvivex.CtiService
                 {
                     int trunk = axAspL1.get_PpTrunk(e.callIndex);
                     if (trunk > 0 && trunk <= _btnPhone.Length) _btnPhone[trunk - 1].Enabled = true;
-                    setIncomingTelephoneState(axAspL1.get_PpTrunk(e.callIndex), ENUM_TELEPHONE_STATE.ACK);
+                    setIncomingTelephoneState(trunk, ENUM_TELEPHONE_STATE.ACK);
                     btnCall.Image = _imageListTelephoneState[((int)ENUM_TELEPHONE_STATE.ACK)];
                 }
                 else
